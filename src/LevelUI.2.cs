@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-public class LevelUI : MonoBehaviour
+public partial class LevelUI : MonoBehaviour
 {
 
     public GameObject [] controller;
@@ -34,29 +34,9 @@ public class LevelUI : MonoBehaviour
 
     public int lap;
 
-    public enum TimeType
+    void Lap()
     {
-        Countdown,
-        Countup,
-        
-    }
-    public TimeType timeType;
-
-    // Use this for initialization
-    void Start()
-    {
-        // GamePlay must be on the same object.
-        _mGameMngr = GetComponent<GamePlay>();
-        _levelFailedText.gameObject.SetActive(false);
-
-        _mLevelNameText.text = _mGameMngr._mLevelMngr._currentlevel.ToString();
-        _mTargetScoreText.text = _mGameMngr._mTargetScore.ToString();
-        
-        
-        // Calls "Lap" by name every 0.3 seconds, starting 0.2 seconds in.
-        InvokeRepeating("Lap",0.2f,0.3f);
-        
-        
+        _playerLap.text = lap.ToString();
     }
 
   
@@ -70,10 +50,10 @@ public class LevelUI : MonoBehaviour
         // The level clears once the score reaches the target.
         if (_m_currentScore >= _m_targetScore)
         {
-            if (_mGameMngr._mLevelMngr != null)
+            if (_gameAssets != null)
             {
 
-                _mGameMngr.OnLevelClear();
+                _mGameMngr.LevelComplete();
             }
         }
         yield return 0;
@@ -111,7 +91,6 @@ public class LevelUI : MonoBehaviour
 
     public void _SetBestTime(float _bestTime, int _resultBestTime)
     {
-        print("Debug : " + Input.GetJoystickNames() [0]);
         _mResultBestTime.text = Mathf.Floor(_bestTime / 60).ToString("00") + ":" + Mathf.Floor(_bestTime % 60).ToString("00") + " / ";
 
        // save data for best lap and time

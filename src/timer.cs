@@ -42,7 +42,7 @@ public class timer : MonoBehaviour {
         if (_gamePlay.GameStart && startime){
 
             // The direction of the change depends on timeType.
-            if (_levelUi.timeType == LevelUI.TimeType.Countdown) {
+            if (_levelUi.timeType == LevelUI.TimeType.timeIncrease) {
                 timeLeft += Time.deltaTime;
             } else{
                 timeLeft -= Time.deltaTime;
