@@ -25,7 +25,10 @@ for (string line; (line = Console.ReadLine()) != null;)
 	}
 	catch (Exception e)
 	{
-		Engine.Report(e is TargetInvocationException ? e.InnerException : e);
+		if (e is TargetInvocationException)
+			Engine.Report(e.InnerException);
+		else
+			Console.WriteLine("? " + e.Message);
 	}
 }
 
@@ -81,9 +84,15 @@ static void Tap(string[] words)
 	MethodInfo method = type.GetMethod(parts[1]) ?? throw new ArgumentException("no public method " + words[0]);
 	object[] args = method.GetParameters().Select((p, i) =>
 		i + 1 >= words.Length ? (p.HasDefaultValue ? p.DefaultValue : throw new ArgumentException(p.Name + " is missing"))
-		: p.ParameterType == typeof(BaseEventData) ? new BaseEventData { selectedObject = Named(words[i + 1]).transform.GetChild(0).gameObject }
+		: p.ParameterType == typeof(BaseEventData) ? new BaseEventData { selectedObject = Pressed(Named(words[i + 1]).transform.GetChild(0).gameObject) }
 		: Convert.ChangeType(words[i + 1], p.ParameterType)).ToArray();
 	method.Invoke(target, args);
+}
+
+/// <summary>A button that is not interactable takes no tap.</summary>
+static GameObject Pressed(GameObject button)
+{
+	return button.GetComponent<Button>().interactable ? button : throw new ArgumentException(button.transform.parent.name + " is locked");
 }
 
 /// <summary>What the screen holds: the active texts, images and sounds, the active panels and the fades asked of the animated panels.</summary>
@@ -99,6 +108,8 @@ static void Show()
 		if (g.GetComponent<AudioSource>() != null)
 			Console.WriteLine(g.name + ": sound volume " + g.GetComponent<AudioSource>().volume + (g.GetComponent<AudioSource>().isPlaying ? " playing" : ""));
 	}
+	if (GameObject.Find("CameraTarget") != null)
+		Console.WriteLine("vehicles shown: " + string.Join(", ", shown.Where(g => g.transform.parent?.name == "Vehicles").Select(g => g.name)) + "; camera target at " + GameObject.Find("CameraTarget").transform.position);
 	Console.WriteLine("panels: " + string.Join(", ", shown.Select(g => g.name).Where(n => n.EndsWith("Panel") || n.EndsWith("UI"))));
 	foreach (Animator animator in shown.Select(g => g.GetComponent<Animator>()).Where(a => a != null && a.triggers.Count > 0))
 	{

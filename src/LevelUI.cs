@@ -139,7 +139,7 @@ public partial class LevelUI : MonoBehaviour {
 		
 		// Levels 0 to 18 grant unlocks and coins; only level 19 or above gives the 5000 bonus.
 		if(_gameAssets.levelData.Currentlevel < 19){
-			StartCoroutine(levelStateManager.updatePanel("GameCompleted",true,1.0f));
+			StartCoroutine(levelStateManager.updatePanel("levelCompleted",true,1.0f));
 			// Unlocks the next level and pays 500 coins only when the highest unlocked level is
 			// finished; replaying an earlier one pays 100.
 			if(_gameAssets.levelData.LevelNumber == _gameAssets.levelData.Currentlevel){					

@@ -279,6 +279,7 @@ public class MainMenu : MonoBehaviour
     {
        
         vehicleSelect.currentPlayer += NextPrev;
+        vehicleSelect.moveTarget = true;
         
         vehicleSelect.UpdateVehicleSelectionScreen(true);
 

@@ -125,7 +125,7 @@ public class ParkingTrigger : MonoBehaviour
 
     public void LounchLevelCompleteScreen()
     {
-        if (_parkingType != ParkingType.triggerParking)
+        if (_parkingType != ParkingType.rayCastParking)
         {
             parking.LevelComplete();
             this.gameObject.SetActive(false);
