@@ -31,7 +31,7 @@ public class PlayerFlow : MonoBehaviour {
 	}	
 
 	public void PlayerCollision(string colliderName = "Collision",Vector3 collisionPostion = default(Vector3),GameObject gameObj = null){
-		if(Time.time >= timestamp && TotalLife > 0 && colliderName == "Collision")
+		if(Time.time >= timestamp && TotalLife > 0 && (colliderName == "Collision" || colliderName == "Stopper"))
 		{			
 			if(colliderName == "Stopper"){
 				gameObj.GetComponent<Animator>().speed = 0;

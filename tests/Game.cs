@@ -39,6 +39,16 @@ public static class Game
 		return GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
 	}
 
+	public static string Text(string name)
+	{
+		return Named(name).GetComponent<UnityEngine.UI.Text>().text;
+	}
+
+	public static void Contact(string message, string a, string b)
+	{
+		Engine.Contact(message, Named(a), Named(b));
+	}
+
 	public static BaseEventData Tap(string button)
 	{
 		return new BaseEventData { selectedObject = Named(button).transform.GetChild(0).gameObject };

@@ -5,9 +5,7 @@ using Xunit;
 
 public class LevelTests
 {
-	static string Text(string name) { return Game.Named(name).GetComponent<Text>().text; }
 	static bool Shown(string name) { return Game.Named(name) != null; }
-	static void Contact(string message, string a, string b) { Engine.Contact(message, Game.Named(a), Game.Named(b)); }
 
 	static void Drive(float z, float speed = 0)
 	{
@@ -28,9 +26,9 @@ public class LevelTests
 		Assert.Equal(new Vector3(0, 0, 30), Game.Named("ParkingSpot").transform.position);
 		Assert.True(Shown("Props"));
 		Assert.Equal("CargoParent", Game.Named("Cargo").transform.parent.name);
-		Assert.Equal("LEVEL : 2", Text("LevelTitle"));
-		Assert.Equal("BEST TIME : 37", Text("LevelBestTime"));
-		Assert.Equal("MODE : MEDIUM", Text("LevelMode"));
+		Assert.Equal("LEVEL : 2", Game.Text("LevelTitle"));
+		Assert.Equal("BEST TIME : 37", Game.Text("LevelBestTime"));
+		Assert.Equal("MODE : MEDIUM", Game.Text("LevelMode"));
 		Assert.Equal(2, Game.Find<RCC_MobileButtons>().controller);
 		Assert.Same(Game.Named("Car").transform, Game.Named("RopeStart").transform.parent);
 		Assert.Same(Game.Named("Enemy").transform, Game.Named("RopeEnd").transform.parent);
@@ -55,7 +53,7 @@ public class LevelTests
 	{
 		Game.Level(0, 3);
 		Engine.Run(2f);
-		Assert.Equal("TIME : 69", Text("Timer"));
+		Assert.Equal("TIME : 69", Game.Text("Timer"));
 		Engine.Run(71.5f);
 		Assert.False(GamePlay.manager.GameStart);
 		Assert.True(Shown("LevelFailedPanel"));
@@ -68,7 +66,7 @@ public class LevelTests
 	{
 		Game.Level(0, 0);
 		Engine.Run(7f);
-		Assert.Equal("TIME : 5", Text("Timer"));
+		Assert.Equal("TIME : 5", Game.Text("Timer"));
 		Assert.True(GamePlay.manager.GameStart);
 	}
 
@@ -93,7 +91,7 @@ public class LevelTests
 		UltimateRope rope = Game.Find<UltimateRope>();
 		Drive(5.9f);
 		Engine.Frame();
-		Assert.Equal("11.90", Text("Distance"));
+		Assert.Equal("11.90", Game.Text("Distance"));
 		Assert.Equal(Mathf.Infinity, rope.LinkJointBreakForce);
 		Drive(6f);
 		Engine.Frame();
@@ -106,21 +104,21 @@ public class LevelTests
 	{
 		Game.Level(1);
 		Drive(25);
-		Contact("OnTriggerEnter", "Car", "ParkingSpot");
+		Game.Contact("OnTriggerEnter", "Car", "ParkingSpot");
 		Assert.True(Shown("Accuracy"));
 		Drive(29);
-		Contact("OnTriggerStay", "Car", "ParkingSpot");
-		Assert.Equal("ACCURACY : 88%", Text("Accuracy"));
+		Game.Contact("OnTriggerStay", "Car", "ParkingSpot");
+		Assert.Equal("ACCURACY : 88%", Game.Text("Accuracy"));
 		Drive(29.8f, 1);
-		Contact("OnTriggerStay", "Car", "ParkingSpot");
+		Game.Contact("OnTriggerStay", "Car", "ParkingSpot");
 		Game.Named("Car").transform.rotation = Quaternion.LookRotation(new Vector3(1, 0, 1));
 		Drive(29.8f);
-		Contact("OnTriggerStay", "Car", "ParkingSpot");
+		Game.Contact("OnTriggerStay", "Car", "ParkingSpot");
 		Engine.Run(4f);
 		Assert.True(GamePlay.manager.GameStart);
 		Game.Named("Car").transform.rotation = Quaternion.identity;
-		Contact("OnTriggerStay", "Car", "ParkingSpot");
-		Assert.Equal("ACCURACY : 100%", Text("Accuracy"));
+		Game.Contact("OnTriggerStay", "Car", "ParkingSpot");
+		Assert.Equal("ACCURACY : 100%", Game.Text("Accuracy"));
 		Engine.Run(2.9f);
 		Assert.True(GamePlay.manager.GameStart);
 		Engine.Run(0.2f);
@@ -132,11 +130,11 @@ public class LevelTests
 	public void LeavingTheSpotHidesTheAccuracyAndTheOneTimeSpotCompletesOnAnyStay()
 	{
 		Game.Level(1);
-		Contact("OnTriggerEnter", "Car", "ParkingSpot");
-		Contact("OnTriggerExit", "Car", "ParkingSpot");
+		Game.Contact("OnTriggerEnter", "Car", "ParkingSpot");
+		Game.Contact("OnTriggerExit", "Car", "ParkingSpot");
 		Assert.False(Shown("Accuracy"));
 		Game.Level(3);
-		Contact("OnTriggerStay", "Car", "ParkingSpot");
+		Game.Contact("OnTriggerStay", "Car", "ParkingSpot");
 		Engine.Run(3.1f);
 		Assert.False(GamePlay.manager.GameStart);
 	}

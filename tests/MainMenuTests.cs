@@ -6,7 +6,6 @@ using Xunit;
 
 public class MainMenuTests
 {
-	static string Text(string name) { return Game.Named(name).GetComponent<Text>().text; }
 	static Animator Fader(string panel) { return Game.Named(panel).GetComponent<Animator>(); }
 
 	[Fact]
@@ -21,10 +20,10 @@ public class MainMenuTests
 		Assert.Empty(Fader("VehiclePanel").triggers);
 		Assert.All(menu.panels, p => Assert.False(p.GetComponent<CanvasGroup>().interactable));
 		Assert.True(Game.Named("GameSelect").activeSelf);
-		Assert.Equal("MEDIUM", Text("DifficultyText"));
+		Assert.Equal("MEDIUM", Game.Text("DifficultyText"));
 		Assert.Equal(Color.yellow, Game.Named("DifficultyTitle").GetComponent<Text>().color);
 		Assert.Equal(10, menu.vehicleSelect.vehicleList.transform.GetChild(2).localPosition.x);
-		Assert.Equal("0", Text("Coins"));
+		Assert.Equal("0", Game.Text("Coins"));
 	}
 
 	[Fact]
@@ -36,7 +35,7 @@ public class MainMenuTests
 		Game.Load("MainMenu");
 		Assert.Equal(3, PlayerPrefs.GetInt("GameMode"));
 		Assert.Equal(1, PlayerPrefs.GetInt("car"));
-		Assert.Equal("HARD", Text("DifficultyText"));
+		Assert.Equal("HARD", Game.Text("DifficultyText"));
 	}
 
 	[Fact]
@@ -50,8 +49,8 @@ public class MainMenuTests
 		Engine.Run(2f);
 		Assert.Equal(2, menu.vehicleSelect.currentPlayer);
 		Assert.Equal(new[] { false, false, true }, Enumerable.Range(0, 3).Select(i => menu.vehicleSelect.vehicleList.transform.GetChild(i).gameObject.activeSelf));
-		Assert.Equal("2000", Text("Price"));
-		Assert.Equal("160 KM/H", Text("Speed"));
+		Assert.Equal("2000", Game.Text("Price"));
+		Assert.Equal("160 KM/H", Game.Text("Speed"));
 		Assert.True(Vector3.Distance(menu.vehicleSelect.CameraTarget.transform.position, menu.vehicleSelect.TargetPosition.transform.GetChild(2).position) < 0.1f);
 	}
 
@@ -64,7 +63,7 @@ public class MainMenuTests
 		menu.VehiclePanelToLevelSelection();
 		Assert.True(PlayerPrefs.HasKey("_AlreadyBuyPlayer1"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
-		Assert.Equal("0", Text("Coins"));
+		Assert.Equal("0", Game.Text("Coins"));
 		Assert.True(menu.vehicleSelect.DriveGameObj.activeSelf);
 		Assert.False(menu.vehicleSelect.BuyGameObj.activeSelf);
 		Assert.False(menu.PanelState.PanelState[2]);
@@ -74,7 +73,7 @@ public class MainMenuTests
 		Assert.False(PlayerPrefs.HasKey("_AlreadyBuyPlayer2"));
 		Assert.True(menu.vehicleSelect.BuyGameObj.activeSelf);
 		Game.Find<LowBalanceAlert>().UpdateBalanceSheet(2000);
-		Assert.Equal("0\n\n2000", Text("BalanceSheet"));
+		Assert.Equal("0\n\n2000", Game.Text("BalanceSheet"));
 	}
 
 	[Fact]
@@ -139,7 +138,7 @@ public class MainMenuTests
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel0"));
 		Engine.Run(0.6f);
 		Assert.Equal("Level_2", SceneManager.GetActiveScene().name);
-		Assert.Equal("LEVEL : 3", Text("LevelTitle"));
+		Assert.Equal("LEVEL : 3", Game.Text("LevelTitle"));
 	}
 
 	[Fact]
@@ -174,7 +173,7 @@ public class MainMenuTests
 		MainMenu menu = Game.Menu();
 		menu._difficultMode._difficultySlider.value = 3;
 		menu.changeDifficulty();
-		Assert.Equal("HARD", Text("DifficultyTitle"));
+		Assert.Equal("HARD", Game.Text("DifficultyTitle"));
 		Assert.Equal(new Color(1, 0, 0), Game.Named("DifficultyText").GetComponent<Text>().color);
 		Assert.Equal(3, PlayerPrefs.GetInt("GameMode"));
 		menu.ChangeMode(0);
@@ -192,7 +191,7 @@ public class MainMenuTests
 		Engine.Run(0.5f);
 		Assert.Equal(2, PlayerPrefs.GetInt("GameMode"));
 		Assert.Equal("True", PlayerPrefs.GetString("_isLoginOnce"));
-		Assert.Equal("0", Text("Coins"));
+		Assert.Equal("0", Game.Text("Coins"));
 	}
 
 	[Fact]
