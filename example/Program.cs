@@ -105,6 +105,10 @@ static void Show()
 			Console.WriteLine(g.name + ": " + g.GetComponent<Text>().text.Replace("\n", " | "));
 		if (g.GetComponent<Image>() != null)
 			Console.WriteLine(g.name + ": image " + g.GetComponent<Image>().sprite?.name + " " + g.GetComponent<Image>().color);
+		if (g.GetComponent<Renderer>() != null)
+			Console.WriteLine(g.name + ": texture offset " + g.GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x.ToString("F3"));
+		if (g.name == "MainCamera")
+			Console.WriteLine(g.name + ": facing " + g.transform.forward);
 		if (g.GetComponent<AudioSource>() != null)
 			Console.WriteLine(g.name + ": sound volume " + g.GetComponent<AudioSource>().volume + (g.GetComponent<AudioSource>().isPlaying ? " playing" : ""));
 	}

@@ -44,16 +44,16 @@ public partial class LevelUI : MonoBehaviour {
 		_gameAssets = GetComponent<GameAssets>();
 		loader = (bl_SceneLoader)FindObjectOfType(typeof(bl_SceneLoader));
 
-        // GamePlay must be on the same object.
-        _mGameMngr = GetComponent<GamePlay>();
-        _levelFailedText.gameObject.SetActive(false);
+		// GamePlay must be on the same object.
+		_mGameMngr = GetComponent<GamePlay>();
+		_levelFailedText.gameObject.SetActive(false);
 
-        _mLevelNameText.text = _gameAssets.getCurrentLevel().ToString();
-        _mTargetScoreText.text = GetComponent<PlayerFlow>().checkTargetAchived.TotalCollectionTarget.ToString();
-        
-        
-        // Calls "Lap" by name every 0.3 seconds, starting 0.2 seconds in.
-        InvokeRepeating("Lap",0.2f,0.3f);
+		_mLevelNameText.text = _gameAssets.getCurrentLevel().ToString();
+		_mTargetScoreText.text = GetComponent<PlayerFlow>().checkTargetAchived.TotalCollectionTarget.ToString();
+
+
+		// Calls "Lap" by name every 0.3 seconds, starting 0.2 seconds in.
+		InvokeRepeating("Lap",0.2f,0.3f);
 	}
 
 	public void updateLevelNumberTittle()

@@ -37,7 +37,7 @@ namespace UnityEngine
 			return root;
 		}
 
-		/// <summary>Runs frames for that much game time.</summary>
+		/// <summary>Runs frames for that much game time at a time scale of 1; while time is stopped, as many frames.</summary>
 		public static void Run(float seconds)
 		{
 			for (int frames = (int)Math.Round(seconds / step); frames > 0; frames--)
