@@ -56,7 +56,8 @@ namespace UnityEngine
 					Send(m, "Start");
 				}
 			foreach (MonoBehaviour m in Running())
-				Send(m, "Update");
+				if (m.started)
+					Send(m, "Update");
 			foreach (Call call in invokes.ToArray())
 			{
 				if (call.owner.gameObject.destroyed)
@@ -78,7 +79,8 @@ namespace UnityEngine
 					routines.Remove(call);
 			}
 			foreach (MonoBehaviour m in Running())
-				Send(m, "LateUpdate");
+				if (m.started)
+					Send(m, "LateUpdate");
 			Input.keysDown.Clear();
 			Input.touches = new Touch[0];
 			if (pendingScene != null)
