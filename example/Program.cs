@@ -1,5 +1,5 @@
 // The host's part: registers the scenes, loads "MainMenu", runs a second of frames, then turns each typed
-// line into a tap, a key, a swipe, a move or a contact, runs a frame and prints what the scripts logged.
+// line into a tap, a key, a swipe, a slide, a move or a contact, runs a frame and prints what the scripts logged.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -59,6 +59,10 @@ static void Command(string[] words)
 			moved.transform.position = new Vector3(float.Parse(words[2]), float.Parse(words[3]), float.Parse(words[4]));
 			if (moved.GetComponent<Rigidbody>() != null)
 				moved.GetComponent<Rigidbody>().velocity = moved.transform.forward * (words.Length > 5 ? float.Parse(words[5]) : 0);
+			break;
+		case "slide":
+			(Named(words[1]).GetComponent<Slider>() ?? throw new ArgumentException(words[1] + " has no Slider")).value = float.Parse(words[2]);
+			Tap(words.Skip(3).ToArray());
 			break;
 		case "show":
 			Show();
