@@ -316,7 +316,7 @@ public class GameAssets : MonoBehaviour {
 		_levelUi.DisatanceInPlayer(dis.ToString("F2"));
 		// Past 11 units apart, the rope links become breakable; closer than that, they cannot
 		// break.
-		if((int)dis > 11){
+		if(dis > 11){
 			rope.LinkJointBreakForce = 1000000f;
 			rope.LinkJointBreakTorque = 5000f;
 		}else{

@@ -94,7 +94,7 @@ public partial class LevelUI : MonoBehaviour
         _mResultBestTime.text = Mathf.Floor(_bestTime / 60).ToString("00") + ":" + Mathf.Floor(_bestTime % 60).ToString("00") + " / ";
 
        // save data for best lap and time
-        if (PlayerPrefs.GetFloat("_TotalTime")> _bestTime || PlayerPrefs.GetFloat("_TotalLap") < _bestTime){
+        if (!PlayerPrefs.HasKey("_TotalTime") || PlayerPrefs.GetFloat("_TotalTime")> _bestTime || PlayerPrefs.GetFloat("_TotalLap") < _resultBestTime){
             print("before Saving : " + PlayerPrefs.GetFloat("_TotalTime") + "-" + PlayerPrefs.GetFloat("_TotalLap"));
             PlayerPrefs.SetFloat("_TotalTime",_bestTime);
             PlayerPrefs.SetFloat("_TotalLap",_resultBestTime);

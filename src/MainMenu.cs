@@ -174,9 +174,10 @@ public class MainMenu : MonoBehaviour
         Invoke("delayCarVisibalShow", 1f);
 
 
-        // AutoSelection loads using currentlevel as it stands. Manual mode opens the level panels.
+        // AutoSelection loads the saved current level. Manual mode opens the level panels.
         if (levelSelect.LevelSelectionType == levelSelection.LevelSelectionMode.AutoSelection)
         {
+            currentlevel = PlayerPrefs.GetInt("CurrentLevel" + PlayerPrefs.GetInt("carS")) + 1;
             _loadLevel();
         }
         else

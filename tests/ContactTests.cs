@@ -135,5 +135,7 @@ public class ContactTests
 		Assert.True(board._levelFailedText.gameObject.activeSelf);
 		Assert.Equal(95, PlayerPrefs.GetFloat("_TotalTime"));
 		Assert.Equal(3, PlayerPrefs.GetFloat("_TotalLap"));
+		board._SetBestTime(120, 3);
+		Assert.Equal(95, PlayerPrefs.GetFloat("_TotalTime"));
 	}
 }

@@ -89,11 +89,11 @@ public class LevelTests
 	{
 		Game.Level(1);
 		UltimateRope rope = Game.Find<UltimateRope>();
-		Drive(5.9f);
+		Drive(5f);
 		Engine.Frame();
-		Assert.Equal("11.90", Game.Text("Distance"));
+		Assert.Equal("11.00", Game.Text("Distance"));
 		Assert.Equal(Mathf.Infinity, rope.LinkJointBreakForce);
-		Drive(6f);
+		Drive(5.9f);
 		Engine.Frame();
 		Assert.Equal(1000000f, rope.LinkJointBreakForce);
 		Assert.Equal(5000f, rope.LinkJointBreakTorque);

@@ -139,6 +139,12 @@ public class MainMenuTests
 		Engine.Run(0.6f);
 		Assert.Equal("Level_2", SceneManager.GetActiveScene().name);
 		Assert.Equal("LEVEL : 3", Game.Text("LevelTitle"));
+		menu = Game.Menu();
+		menu.levelSelect.LevelSelectionType = levelSelection.LevelSelectionMode.AutoSelection;
+		PlayerPrefs.SetInt("CurrentLevel0", 4);
+		menu.StartGame();
+		Engine.Run(0.6f);
+		Assert.Equal("Level_4", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
