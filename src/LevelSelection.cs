@@ -40,7 +40,7 @@ public int currentButtonGroup;
 	/// </summary>
 	public void LevelTextUpdate(){
 
-		CBC(); // current btn level set
+		setCurrentButtonSet();
 
 		// The unlocked index is stored per set, for example LevelUnlocked0 for set 0.
 		LevelUnlocked = PlayerPrefs.GetInt("LevelUnlocked" + currentButtonSet);
@@ -69,7 +69,7 @@ public int currentButtonGroup;
 	/// Switches the visible level layout to the one saved under carS and resets paging to the first
 	/// page.
 	/// </summary>
-	public void CBC(){
+	public void setCurrentButtonSet(){
 		// off previuos select objects
 		foreach (Transform T in LevelSelectionPanelContainer.transform) {
 			T.gameObject.SetActive (false);

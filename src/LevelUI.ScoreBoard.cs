@@ -76,11 +76,11 @@ public partial class LevelUI : MonoBehaviour
 
     }
 
-    public void _SetResultTime(float _timePercentage)
+    public void _SetResultTime(float _time)
     {
 
         // Converts seconds to mm:ss. 125 gives "02:05".
-        _mResultTime.text = Mathf.Floor(_timePercentage / 60).ToString("00") + ":" + Mathf.Floor(_timePercentage % 60).ToString("00");
+        _mResultTime.text = Mathf.Floor(_time / 60).ToString("00") + ":" + Mathf.Floor(_time % 60).ToString("00");
         
     }
 
@@ -89,18 +89,18 @@ public partial class LevelUI : MonoBehaviour
         _mResultBestScore.text = _bestScore.ToString() + " / " + _resultBestScore.ToString();
     }
 
-    public void _SetBestTime(float _bestTime, int _resultBestTime)
+    public void _SetBestTime(float _bestTime, int _bestLap)
     {
         _mResultBestTime.text = Mathf.Floor(_bestTime / 60).ToString("00") + ":" + Mathf.Floor(_bestTime % 60).ToString("00") + " / ";
 
        // save data for best lap and time
-        if (!PlayerPrefs.HasKey("_TotalTime") || PlayerPrefs.GetFloat("_TotalTime")> _bestTime || PlayerPrefs.GetFloat("_TotalLap") < _resultBestTime){
+        if (!PlayerPrefs.HasKey("_TotalTime") || PlayerPrefs.GetFloat("_TotalTime")> _bestTime || PlayerPrefs.GetFloat("_TotalLap") < _bestLap){
             print("before Saving : " + PlayerPrefs.GetFloat("_TotalTime") + "-" + PlayerPrefs.GetFloat("_TotalLap"));
             PlayerPrefs.SetFloat("_TotalTime",_bestTime);
-            PlayerPrefs.SetFloat("_TotalLap",_resultBestTime);
+            PlayerPrefs.SetFloat("_TotalLap",_bestLap);
             
         }
-        print("Best Total Time : " + _bestTime + "Best Total Lap : " + _resultBestTime);
+        print("Best Total Time : " + _bestTime + "Best Total Lap : " + _bestLap);
     }
 
     

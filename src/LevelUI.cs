@@ -21,7 +21,7 @@ public partial class LevelUI : MonoBehaviour {
 	/// <summary>
 	/// Set to false by the first scene change so repeated taps cannot start a second load.
 	/// </summary>
-	private bool command = true;
+	private bool canLoadScene = true;
 	private int currentControl ;
 	private GameAssets _gameAssets;
 	private bl_SceneLoader loader;
@@ -39,7 +39,7 @@ public partial class LevelUI : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		command = true;
+		canLoadScene = true;
 		_gamePlay = GetComponent<GamePlay>();
 		_gameAssets = GetComponent<GameAssets>();
 		loader = (bl_SceneLoader)FindObjectOfType(typeof(bl_SceneLoader));
@@ -72,20 +72,20 @@ public partial class LevelUI : MonoBehaviour {
 	}
 	
 	public void _menu(){	
-		if(!command){
+		if(!canLoadScene){
 			return;
 		}
-		command = false;
+		canLoadScene = false;
 		TimeS(1);
 		LoadingSceneName = "MainMenu";
 		StartCoroutine(LoadScene());
 	}
 
 	public void _level(){
-		if(!command){
+		if(!canLoadScene){
 			return;
 		}
-		command = false;
+		canLoadScene = false;
 		TimeS(1);
 		LoadingSceneName = "MainMenu";
 		StartCoroutine(LoadScene());
@@ -101,10 +101,10 @@ public partial class LevelUI : MonoBehaviour {
 
 	public void _retry()
 	{	
-		if(!command){
+		if(!canLoadScene){
 			return;
 		}
-		command = false;
+		canLoadScene = false;
 		TimeS(1);
 		Scene scene = SceneManager.GetActiveScene();
 		LoadingSceneName = scene.name;
@@ -112,10 +112,10 @@ public partial class LevelUI : MonoBehaviour {
 	}
 
 	public void _next(){		
-		if(!command){
+		if(!canLoadScene){
 			return;
 		}
-		command = false;
+		canLoadScene = false;
 		TimeS(1);
 		// Saves the next level as current before loading, so the new scene reads it in
 		// LoadSaveData. Scenes must be named "Level_" followed by that number.
@@ -192,8 +192,8 @@ public partial class LevelUI : MonoBehaviour {
 		rcc_MobileButtons.ChangeController(currentControl);
 	}
 
-	public void TimeS(int gate){
-		Time.timeScale = gate;
+	public void TimeS(int scale){
+		Time.timeScale = scale;
 	}
 
 	public void showTut(){

@@ -125,10 +125,10 @@ public class MainMenu : MonoBehaviour
             vehicleSelect.CameraTarget.transform.position = Vector3.Lerp(vehicleSelect.CameraTarget.transform.position,
             vehicleSelect.TargetPosition.transform.GetChild(vehicleSelect.currentPlayer).transform.position, vehicleSelect.CameraMoveSpeed);
 
-            float distanceP = Vector3.Distance(vehicleSelect.CameraTarget.transform.position,
+            float distance = Vector3.Distance(vehicleSelect.CameraTarget.transform.position,
             vehicleSelect.TargetPosition.transform.GetChild(vehicleSelect.currentPlayer).transform.position);
 
-            if (distanceP < 0.1f)
+            if (distance < 0.1f)
             {
                 vehicleSelect.moveTarget = false;
             }
@@ -204,13 +204,13 @@ public class MainMenu : MonoBehaviour
             return;
         }
         levelSelect.LoadingSelectedLevel = true;
-        string eventslectedindex = eventData.selectedObject.transform.parent.gameObject.name; //level hounmber
-        string[] _leveslectedindex = eventslectedindex.Split(new char[]
+        string selectedButtonName = eventData.selectedObject.transform.parent.gameObject.name;
+        string[] selectedButtonNameParts = selectedButtonName.Split(new char[]
         {
             '_'
         });
         // "3_Bttn" gives 3. The level is saved zero-based, as 2.
-        currentlevel = int.Parse(_leveslectedindex[0]);
+        currentlevel = int.Parse(selectedButtonNameParts[0]);
         PlayerPrefs.SetInt("CurrentLevel" + levelSelect.currentButtonSet, currentlevel - 1);
         Invoke("_loadLevel", 0.5f);
 

@@ -12,7 +12,7 @@ public class ParkingTrigger : MonoBehaviour
     public float Delay = 3.0f;
 
     private bool IsinnerCollider;
-    private GamePlay parking;
+    private GamePlay gamePlay;
 
     private bool parkingDifficultyMode;
     private float playerSpeed;
@@ -30,7 +30,7 @@ public class ParkingTrigger : MonoBehaviour
     private void Start()
     {
         IsinnerCollider = false;
-        parking = (GamePlay) FindObjectOfType(typeof(GamePlay));
+        gamePlay = (GamePlay) FindObjectOfType(typeof(GamePlay));
 
         parked = false;
     }
@@ -61,7 +61,7 @@ public class ParkingTrigger : MonoBehaviour
         if (other.transform.root.gameObject.tag != "Player")
             return;
 
-        if (!parking.GameStart || parked)
+        if (!gamePlay.GameStart || parked)
         {
             return;
         }
@@ -127,7 +127,7 @@ public class ParkingTrigger : MonoBehaviour
     {
         if (_parkingType != ParkingType.rayCastParking)
         {
-            parking.LevelComplete();
+            gamePlay.LevelComplete();
             this.gameObject.SetActive(false);
         } 
     }

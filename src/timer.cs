@@ -18,7 +18,7 @@ public class timer : MonoBehaviour {
     private GamePlay _gamePlay;
     private GameAssets _gameAssets;
 
-    Text Timer;
+    Text timerText;
 
     void Start()
     {
@@ -30,7 +30,7 @@ public class timer : MonoBehaviour {
          _levelUi = (LevelUI) FindObjectOfType(typeof(LevelUI));
         _gamePlay = (GamePlay) FindObjectOfType(typeof(GamePlay));
         _gameAssets = (GameAssets) FindObjectOfType(typeof(GameAssets));
-        Timer = gameObject.GetComponent<Text>();
+        timerText = gameObject.GetComponent<Text>();
         // The clock stays idle for two seconds. StartDelay then loads the level time and sets
         // startime.
         Invoke("StartDelay",2f);
@@ -73,8 +73,8 @@ public class timer : MonoBehaviour {
         // Whole seconds only. For example, 12.7 seconds left shows "TIME : 12".
         timedis = Mathf.Floor(timeLeft).ToString();
 
-        Timer.text = "TIME : " + timedis ;
-        Timer.horizontalOverflow = HorizontalWrapMode.Overflow;
+        timerText.text = "TIME : " + timedis ;
+        timerText.horizontalOverflow = HorizontalWrapMode.Overflow;
 
         }
     }
