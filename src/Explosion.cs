@@ -36,7 +36,7 @@ public class Explosion : MonoBehaviour
             objs.GetComponent<Rigidbody>().AddExplosionForce(10, this.transform.position, 10.0f, 0f, ForceMode.Impulse);
 
         // Parented to the first piece so the effect follows it. ExplosiveObject must be non-empty.
-        GameObject obj = Instantiate(ExplosionFx, ExplosiveObject[0].transform.position, ExplosiveObject[0].transform.rotation, ExplosiveObject[0].transform);
+        Instantiate(ExplosionFx, ExplosiveObject[0].transform.position, ExplosiveObject[0].transform.rotation, ExplosiveObject[0].transform);
 
     }
 }

@@ -31,7 +31,6 @@ public class GamePlay : MonoBehaviour {
 	// Use this for initialization
 	void Start () {		
 		Ad =(AD)GetComponent(typeof(AD));
-		 System.Console.WriteLine("HelloWorld"); 
 		// GameAssets.LateUpdate tracks distance only while this flag is true.
 		GameStart = true;
 		_levelUI = GetComponent<LevelUI>();

@@ -32,7 +32,6 @@ public int currentButtonSet;
 public int currentButton;
 public int totalButton;
 public int currentButtonGroup;
- int tempNum;
 
 	int LevelUnlocked;
 	/// <summary>
@@ -44,7 +43,6 @@ public int currentButtonGroup;
 
 		// The unlocked index is stored per set, for example LevelUnlocked0 for set 0.
 		LevelUnlocked = PlayerPrefs.GetInt("LevelUnlocked" + currentButtonSet);
-		tempNum = 0;
 		for (int i = 0; i < targetLayout.transform.childCount; i++) {
 		 	// MainMenu.levelLoad parses the "n_Bttn" name back into level n.
 		 	targetLayout.transform.GetChild(i).name = (i+1) +"_Bttn"; // Chnage level name 
@@ -55,12 +53,11 @@ public int currentButtonGroup;
 		 	targetLayout.transform.GetChild(i).transform.GetChild(3).GetComponent<UnityEngine.UI.Text>().text  = "BEST TIME : " + PlayerPrefs.GetInt("LevelBestTime"+currentButtonSet+i);
 			// Button i is enabled when i <= LevelUnlocked. LevelUnlocked 2 enables the first
 			// three.
-			if (LevelUnlocked >= tempNum) { // level lock setat
+			if (LevelUnlocked >= i) {
 				targetLayout.transform.GetChild (i).transform.GetChild (0).GetComponent<UnityEngine.UI.Button> ().interactable = true;
 			} else {
 				targetLayout.transform.GetChild (i).transform.GetChild (0).GetComponent<UnityEngine.UI.Button> ().interactable = false;
 			}
-			tempNum++;
 		}
 		updateLevelPanel ();
 	}

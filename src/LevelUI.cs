@@ -68,7 +68,7 @@ public partial class LevelUI : MonoBehaviour {
 	}
 
 	public void DisatanceInPlayer(string distance = "0"){
-		MaxDistance.text = distance.ToString();
+		MaxDistance.text = distance;
 	}
 	
 	public void _menu(){	
@@ -120,7 +120,6 @@ public partial class LevelUI : MonoBehaviour {
 		// Saves the next level as current before loading, so the new scene reads it in
 		// LoadSaveData. Scenes must be named "Level_" followed by that number.
 		PlayerPrefs.SetInt("CurrentLevel"+PlayerPrefs.GetInt("carS"),_gameAssets.getCurrentLevel()+1);
-		Scene scene = SceneManager.GetActiveScene();
 		LoadingSceneName = "Level_"+(_gameAssets.getCurrentLevel()+1);
 		StartCoroutine(LoadScene());
 		

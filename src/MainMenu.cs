@@ -205,10 +205,7 @@ public class MainMenu : MonoBehaviour
         }
         levelSelect.LoadingSelectedLevel = true;
         string selectedButtonName = eventData.selectedObject.transform.parent.gameObject.name;
-        string[] selectedButtonNameParts = selectedButtonName.Split(new char[]
-        {
-            '_'
-        });
+        string[] selectedButtonNameParts = selectedButtonName.Split('_');
         // "3_Bttn" gives 3. The level is saved zero-based, as 2.
         currentlevel = int.Parse(selectedButtonNameParts[0]);
         PlayerPrefs.SetInt("CurrentLevel" + levelSelect.currentButtonSet, currentlevel - 1);
@@ -402,7 +399,7 @@ public class MainMenu : MonoBehaviour
         for (int i = 0; i < PanelState.PanelState.Length; i++)
         {
             // Leaves exactly one panel state true.
-            PanelState.PanelState[i] = i == currentPanel ? true : false;
+            PanelState.PanelState[i] = i == currentPanel;
         }
 
     }

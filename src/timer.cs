@@ -7,7 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class timer : MonoBehaviour {
 
-    string timedis;
     float sec;
     private int min;
     private int hou;
@@ -71,9 +70,7 @@ public class timer : MonoBehaviour {
         }
              
         // Whole seconds only. For example, 12.7 seconds left shows "TIME : 12".
-        timedis = Mathf.Floor(timeLeft).ToString();
-
-        timerText.text = "TIME : " + timedis ;
+        timerText.text = "TIME : " + Mathf.Floor(timeLeft);
         timerText.horizontalOverflow = HorizontalWrapMode.Overflow;
 
         }

@@ -112,7 +112,7 @@ public class vehicleSelection {
 	/// as owned.
 	/// </summary>
 	public bool checkLockIcon(){
-		return PlayerPrefs.HasKey ("_AlreadyBuyPlayer" + currentPlayer)? true : false;
+		return PlayerPrefs.HasKey ("_AlreadyBuyPlayer" + currentPlayer);
 	}
 
 	public void Drive_bttn(){
