@@ -45,7 +45,7 @@ public partial class LevelUI : MonoBehaviour {
 		loader = (bl_SceneLoader)FindObjectOfType(typeof(bl_SceneLoader));
 
 		// GamePlay must be on the same object.
-		_mGameMngr = GetComponent<GamePlay>();
+		_mGameMngr = _gamePlay;
 		_levelFailedText.gameObject.SetActive(false);
 
 		_mLevelNameText.text = _gameAssets.getCurrentLevel().ToString();
